@@ -77,4 +77,63 @@ public class GameTests
         Assert.Null(Object.FindObjectOfType<GameManager>());
         Assert.Contains("shown=MenuPausa ", Level("Escape"));
     }
+
+    [Fact]
+    public void WalkAtSpeedSixWithLettersAndArrows()
+    {
+        Assert.Contains("player=(0.00,1.00,6.00)", Level("W x60"));
+        Assert.Contains("player=(6.00,1.00,3.00)", Play("S x30", "D x60"));
+        Assert.Contains("player=(3.00,1.00,3.00)", Play("A x30"));
+        Assert.Contains("player=(6.00,1.00,6.00)", Play("UpArrow RightArrow x30"));
+        Assert.Contains("player=(3.00,1.00,3.00)", Play("DownArrow LeftArrow x30"));
+    }
+
+    [Fact]
+    public void CrouchHalvesSpeedLowersCameraOnceAndStopsJumps()
+    {
+        Assert.Contains("player=(0.00,1.00,3.00) cam=1.10", Level("LeftControl W x60"));
+        Assert.Contains("player=(0.00,1.00,3.00) cam=1.10", Play("LeftControl Space", "LeftControl x30"));
+        Assert.Contains("cam=1.60", Play(""));
+    }
+
+    [Fact]
+    public void JumpRisesAboutJumpHeightAndLandsToJumpAgain()
+    {
+        float top = 0;
+        Level("Space");
+        for (int i = 0; i < 120; i++)
+        {
+            top = System.Math.Max(top, At("Player").y);
+            Play("");
+        }
+        Assert.InRange(top, 3.8f, 4.05f);
+        Assert.Contains("player=(0.00,1.00,0.00)", Play(""));
+        Play("Space", "x30");
+        Assert.True(At("Player").y > 3);
+    }
+
+    [Fact]
+    public void MouseTurnsTheBodyAndPitchesTheCameraWithinNinety()
+    {
+        Assert.Contains("player=(6.00,1.00,", Level("mouse:54,0", "W x60"));
+        Play("mouse:0,-100");
+        Assert.Equal(-1, GameObject.Find("Camera").transform.forward.y, 3);
+        Play("mouse:0,200");
+        Assert.Equal(1, GameObject.Find("Camera").transform.forward.y, 3);
+    }
+
+    [Fact]
+    public void WalkingAndCrouchingSetThePlayersAnimatorBools()
+    {
+        Assert.Contains("anim=Caminhar ", Level("W"));
+        Assert.Contains("anim=Crouch ", Play("", "LeftControl"));
+        Assert.Contains("anim=- ", Play(""));
+    }
+
+    [Fact]
+    public void NoKeyMovesThePlayerWhileTimeIsStopped()
+    {
+        Assert.Contains("player=(0.00,1.00,0.00) ", Play("click Menu_Play", "W mouse:54,0 x30"));
+        Assert.Contains("player=(0.00,1.00,0.00) ", Play("click Menu_AvancarMenuInicial", "Escape", "D Space x30"));
+    }
 }
