@@ -136,4 +136,82 @@ public class GameTests
         Assert.Contains("player=(0.00,1.00,0.00) ", Play("click Menu_Play", "W mouse:54,0 x30"));
         Assert.Contains("player=(0.00,1.00,0.00) ", Play("click Menu_AvancarMenuInicial", "Escape", "D Space x30"));
     }
+
+    [Fact]
+    public void BackstabRespawnsTheNpcWithDeathAndStabSounds()
+    {
+        Level();
+        Npc(0.3f, 1.3f);
+        Assert.Matches(@"vida=125 playing=stab\d,(kill\d,)?death\d,music", Play("", "Mouse0"));
+        Assert.Contains(At("NPC"), new[] { new Vector3(10, 1, 10), new Vector3(40, 1, 60), new Vector3(-10, 1, 80) });
+    }
+
+    [Fact]
+    public void StabDealsFortyOnceEveryHundredFramesWhenTimeRuns()
+    {
+        Level();
+        Npc(0.3f, 0.4f);
+        Assert.Contains("vida=60 playing=stab", Play("", "Mouse0"));
+        Assert.Contains("vida=60 ", Play("x98", "Mouse0"));
+        Assert.Contains("vida=20 ", Play("", "Mouse0"));
+        Assert.Contains("vida=20 playing=music", Play("x100", "Escape", "Mouse0"));
+        Npc(20, 20);
+        Assert.Contains("playing=swing,music", Play("Escape", "Mouse0"));
+    }
+
+    [Fact]
+    public void KnifeAnimationFollowsTheBackHitboxAndAttacks()
+    {
+        Level();
+        Npc(0.3f, 1.3f);
+        Assert.Contains("knife=isIdleBackstab ", Play(""));
+        Npc(20, 20);
+        Assert.Contains("knife=- ", Play(""));
+        Npc(0.3f, 1.3f);
+        Assert.Contains("knife=isIdleBackstab,isBackstab ", Play("", "Mouse0"));
+        Assert.Contains("knife=isBackstab ", Play("x99"));
+        Assert.Contains("knife=- ", Play(""));
+        Assert.Contains("knife=isNormalAttack ", Play("Mouse0"));
+    }
+
+    [Fact]
+    public void NpcWalksOnToTargetsOnTheGroundOnlyButNotAtTimeZero()
+    {
+        Assert.Contains("npc=(0.00,1.00,6.00)", Play("click Menu_Play", "x30"));
+        // Once back on the ground made to span x = -5..15, it refuses targets beyond.
+        GameObject.Find("Ground").transform.position = new Vector3(5, -0.5f, 45);
+        GameObject.Find("Ground").GetComponent<Collider>().size = new Vector3(20, 1, 100);
+        Play("click Menu_AvancarMenuInicial", "x3600");
+        for (int i = 0; i < 2400; i++)
+        {
+            Play("");
+            Assert.InRange(At("NPC").x, -7, 17);
+        }
+        var before = At("NPC");
+        Play("x10");
+        Assert.NotEqual(before, At("NPC"));
+    }
+
+    [Fact]
+    public void MusicGoesOnFromClipToClipUntilMuted()
+    {
+        Play("click Menu_Play");
+        for (int i = 0; i < 300; i++)
+        {
+            Assert.Contains(" playing=music", Play(""));
+        }
+        Assert.EndsWith(" playing=-", Play("click Menu_IrDefinicoes", "toggle on", "x300"));
+        Assert.Contains(" playing=music", Play("toggle off"));
+    }
+
+    [Fact]
+    public void EmptySoundListsAreSkipped()
+    {
+        Level();
+        var audio = Object.FindObjectOfType<AudioManagement>();
+        audio.Audios = audio.DeathAudios = [];
+        Object.FindObjectOfType<KnifeScript>().StabSounds = [];
+        Npc(0.3f, 1.3f);
+        Assert.Contains("vida=125 playing=music", Play("", "Mouse0"));
+    }
 }
