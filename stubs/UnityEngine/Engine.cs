@@ -10,7 +10,7 @@ namespace UnityEngine;
 
 public static class Engine
 {
-    public const float FrameTime = 1f / 60f;
+    internal const float FrameTime = 1f / 60f;
     // In build order.
     public static readonly List<(string name, Action build)> scenes = new();
     internal static readonly List<GameObject> objects = new();
