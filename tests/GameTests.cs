@@ -156,6 +156,7 @@ public class GameTests
         Assert.Contains("vida=20 ", Play("", "Mouse0"));
         Assert.Contains("vida=20 playing=music", Play("x100", "Escape", "Mouse0"));
         Npc(20, 20);
+        GameObject.Find("Ground").transform.position = new Vector3(25, 0.8f, 45);
         Assert.Contains("playing=swing,music", Play("Escape", "Mouse0"));
     }
 

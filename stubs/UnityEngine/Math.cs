@@ -18,8 +18,6 @@ public struct Quaternion(float x, float y, float z, float w)
 {
     public float x = x, y = y, z = z, w = w;
 
-    public static Quaternion identity => new(0, 0, 0, 1);
-
     // Degrees; as in Unity, about z first, then x, then y.
     public static Quaternion Euler(float x, float y, float z) => Axis(new(0, 1, 0), y) * Axis(new(1, 0, 0), x) * Axis(new(0, 0, 1), z);
 

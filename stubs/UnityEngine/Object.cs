@@ -73,7 +73,7 @@ public class Transform : Component
 {
     public Transform parent;
     public Vector3 localPosition;
-    public Quaternion localRotation = Quaternion.identity;
+    public Quaternion localRotation = new(0, 0, 0, 1);
 
     public Quaternion rotation => parent == null ? localRotation : parent.rotation * localRotation;
     public Vector3 right => rotation * new Vector3(1, 0, 0);

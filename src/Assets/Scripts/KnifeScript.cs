@@ -15,7 +15,7 @@ public class KnifeScript : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        temp = other.transform.parent.transform.GetComponent<Saude>();
+        temp = other.transform.parent?.transform.GetComponent<Saude>();
         TypeOfHitbox = other.tag;
     }
 
