@@ -3,7 +3,7 @@ using UnityEngine;
 public class KnifeScript : MonoBehaviour
 {
     private string TypeOfHitbox;
-    Saude temp;
+    Saude target;
 
     private int BackstabDmg = 900;
     private int StabDmg = 40;
@@ -15,13 +15,13 @@ public class KnifeScript : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        temp = other.transform.parent?.transform.GetComponent<Saude>();
+        target = other.transform.parent?.transform.GetComponent<Saude>();
         TypeOfHitbox = other.tag;
     }
 
     private void OnTriggerExit()
     {
-        temp = null;
+        target = null;
         TypeOfHitbox = null;
     }
 
@@ -31,11 +31,11 @@ public class KnifeScript : MonoBehaviour
         if (Input.GetButtonDown("Fire1") && !isAttacking && Time.timeScale == 1f)
         {
             isAttacking = true;
-            if (temp != null)
+            if (target != null)
             {
                 if (TypeOfHitbox == "BackHitbox")
                 {
-                    temp.retiraVida(BackstabDmg);
+                    target.retiraVida(BackstabDmg);
                     if (StabSounds.Length == 0)
                     {
                         return;
@@ -44,7 +44,7 @@ public class KnifeScript : MonoBehaviour
                 }
                 else
                 {
-                    temp.retiraVida(StabDmg);
+                    target.retiraVida(StabDmg);
                     if (StabSounds.Length == 0)
                     {
                         return;
