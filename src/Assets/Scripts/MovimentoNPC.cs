@@ -22,7 +22,7 @@ public class MovimentoNPC : MonoBehaviour
     {
         if (!inCoroutine)
         {
-            StartCoroutine(DoSomething());
+            StartCoroutine(Wander());
         }
     }
 
@@ -34,7 +34,7 @@ public class MovimentoNPC : MonoBehaviour
     }
 
 
-    IEnumerator DoSomething()
+    IEnumerator Wander()
     {
         inCoroutine = true;
 
