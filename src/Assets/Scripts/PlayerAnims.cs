@@ -26,24 +26,24 @@ public class PlayerAnims : MonoBehaviour
 
 
         bool forwardPressed = Input.GetKey("w");
-        bool backwardPressed = Input.GetKey("a");
-        bool leftPressed = Input.GetKey("s");
+        bool leftPressed = Input.GetKey("a");
+        bool backwardPressed = Input.GetKey("s");
         bool rightPressed = Input.GetKey("d");
 
-        bool foward = Input.GetKey(KeyCode.LeftArrow);
-        bool backward = Input.GetKey(KeyCode.RightArrow);
-        bool left = Input.GetKey(KeyCode.DownArrow);
-        bool right = Input.GetKey(KeyCode.UpArrow);
+        bool left = Input.GetKey(KeyCode.LeftArrow);
+        bool right = Input.GetKey(KeyCode.RightArrow);
+        bool backward = Input.GetKey(KeyCode.DownArrow);
+        bool forward = Input.GetKey(KeyCode.UpArrow);
 
         bool ctrlPressed = Input.GetKey(KeyCode.LeftControl);
 
         isGrounded = Physics.CheckSphere(groundCheck.position, groundDistance, groundMask);
 
-        if (!(isWalking) && (forwardPressed || backwardPressed || leftPressed || rightPressed || foward || backward || left || right))
+        if (!(isWalking) && (forwardPressed || leftPressed || backwardPressed || rightPressed || left || right || backward || forward))
         {
             anim.SetBool(Andar, true);
         }
-        if (isWalking && !forwardPressed && !backwardPressed && !leftPressed && !rightPressed && !foward && !backward && !left && !right)
+        if (isWalking && !forwardPressed && !leftPressed && !backwardPressed && !rightPressed && !left && !right && !backward && !forward)
         {
             anim.SetBool(Andar, false);
         }
