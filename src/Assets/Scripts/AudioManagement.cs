@@ -15,8 +15,7 @@ public class AudioManagement : MonoBehaviour
     }
     public void PlayKillAudio()
     {
-        int RandomValue = Random.Range(0, 2);
-        if (RandomValue == 0)
+        if (Random.Range(0, 2) == 0)
         {
             if (Audios.Length == 0)
             {
